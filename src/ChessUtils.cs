@@ -29,7 +29,8 @@ public class ChessUtils : MonoBehaviour {
 	{
 		int id = 0;
 
-		for (int i = 0; i < pgn_raw.Length; i++)
+		// Ends where the four characters read below still fit in the string.
+		for (int i = 0; i < pgn_raw.Length - 3; i++)
 		{
 			// "]1." is the closing bracket of the last header tag followed directly by the first
 			// move number; a "}" right after it is skipped.
@@ -61,6 +62,9 @@ public class ChessUtils : MonoBehaviour {
 		if (game_id>=record_start.Length) return;
 
 		int currentMove = 0;
+
+		// A move without a comment must not show one left from the game walked before.
+		System.Array.Clear(annotation, 0, annotation.Length);
 
 		int start_index=record_start[game_id];
 
@@ -193,7 +197,7 @@ public class ChessUtils : MonoBehaviour {
 
 				l_comment = -1;
 
-				// A comment may also follow the black move; it is attached to the next move slot.
+				// A comment may also follow the black move; it is attached to the black move's slot.
 				if (pgn_raw.Substring(white_index+1, 1) == "{")
 				{
 					f_comment = white_index+1;
@@ -207,7 +211,7 @@ public class ChessUtils : MonoBehaviour {
 						}
 					}
 
-					annotation[currentMove]=pgn_raw.Substring(f_comment+1, l_comment-f_comment-2);
+					annotation[currentMove-1]=pgn_raw.Substring(f_comment+1, l_comment-f_comment-2);
 				}
 
 

@@ -63,15 +63,15 @@ public class MenuScreen : MonoBehaviour
 			button_ok.SetActive(false);
 			button_ok_center.SetActive(false);
 
-			// With OK/cancel, an available back slot shows cancel and no back slot shows only the
-			// centered OK.
+			// With OK/cancel, an available back slot shows cancel and an available forward slot OK
+			// beside it; no back slot shows only the centered OK.
 			if (button_back_available)
 			{
 				button_ok_center.SetActive(false);
 				button_cancell.SetActive(true);
 				if (button_forward_available)
 				{
-					button_ok.SetActive(false);
+					button_ok.SetActive(true);
 				}
 			}
 			else

@@ -46,7 +46,7 @@ namespace RealChess
     /// </summary>
     public class OnlineGameInfo
     {
-        public NetConnector.PlayerData player_opponent;
+        public cPlayer player_opponent;
         /// <summary>
         /// Side this client plays in the current match.
         /// </summary>
