@@ -76,6 +76,12 @@ public class ChessUtils : MonoBehaviour {
 
 		while (!gameOver)
 		{
+			// One pass writes at most two slots past currentMove; a longer game doubles the slots.
+			if (currentMove + 3 > move1.Length)
+			{
+				System.Array.Resize(ref move1, move1.Length * 2);
+				System.Array.Resize(ref annotation, annotation.Length * 2);
+			}
 
 			bool movesFound = false;
 

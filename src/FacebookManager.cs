@@ -141,13 +141,14 @@ public class FacebookManager : MonoBehaviour {
 	}
 
     /// <summary>
-    /// Returns the named top-level field of a JSON object as a string; the value must be a string.
+    /// Returns the named top-level field of a JSON object as a string, or null when it is missing;
+    /// the value must be a string.
     /// </summary>
     public static string GetStringDeserializeJSON(string response, string field)
     {
         var responseObject = Json.Deserialize(response) as Dictionary<string, object>;
         object objFriends;
-        Dictionary<string, string> friendList = new Dictionary<string, string>();
+        Dictionary<string, string> friendList = new Dictionary<string, string>() { { field, null } };
 
         if (responseObject.TryGetValue(field, out objFriends))
         {
