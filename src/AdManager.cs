@@ -18,7 +18,7 @@ public class AdManager : MonoBehaviour
 	{
 		// A second instance destroys only this component, not its GameObject, so the first
 		// instance stays the singleton across scene loads.
-		if ((bool)instance)
+		if (instance)
 		{
 			DestroyImmediate(this);
 		}
@@ -306,11 +306,11 @@ public class AdManager : MonoBehaviour
 			{
 				// Uses long side over short side so orientation does not matter. For example,
 				// 1920x1080 gives about 1.78, which passes the 1.68 threshold.
-				float ratio = ((float)Screen.width/(float)Screen.height);
+				float ratio = (float)Screen.width/Screen.height;
 				
 				if (Screen.height > Screen.width)
 				{
-					ratio = ((float)Screen.height)/((float)Screen.width);
+					ratio = (float)Screen.height/Screen.width;
 				}
 				
 				if (ratio >= 1.68f)

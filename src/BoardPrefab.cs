@@ -28,7 +28,7 @@ public class BoardPrefab : MonoBehaviour {
 		
 		for(int i = 0; i < 18; i++)
 		{
-			Gizmos.color = Color.Lerp(Color.red,Color.yellow,(float)i/18f);
+			Gizmos.color = Color.Lerp(Color.red,Color.yellow,i/18f);
 			Gizmos.DrawCube(pos[i],new Vector3(1f,0.1f,1f) * marker_sq_offset * 0.9f);
 		}
 		
@@ -36,7 +36,7 @@ public class BoardPrefab : MonoBehaviour {
 		
 		for(int i = 0; i < 18; i++)
 		{
-			Gizmos.color = Color.Lerp(Color.red,Color.yellow,(float)i/18f);
+			Gizmos.color = Color.Lerp(Color.red,Color.yellow,i/18f);
 			Gizmos.DrawCube(pos[i],new Vector3(1f,0.1f,1f) * marker_sq_offset * 0.9f);
 		}
 		

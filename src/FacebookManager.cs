@@ -54,7 +54,7 @@ public class FacebookManager : MonoBehaviour {
 
     void Flist(IGraphResult result)
     {
-        List<object> friends = DeserializeJSONFriends((result.RawResult));
+        List<object> friends = DeserializeJSONFriends(result.RawResult);
 
         foreach (object f in friends)
         {

@@ -90,7 +90,7 @@ public class MenuSettings : MonoBehaviour {
 			langSelected = 1;
 		
 		// Translating and saving happen only when the choice differs from the current language.
-		if ((int)LangInternational.instance.GetLangCurrent () != langSelected) 
+		if (LangInternational.instance.GetLangCurrent () != langSelected) 
 		{
 			LangInternational.instance.TranslateItems (langSelected);
 			SessionManager.SetLangSelected (langSelected);
@@ -114,7 +114,7 @@ public class MenuSettings : MonoBehaviour {
 		opt_CheckMoves.value = SessionManager.pref_checkMoves == 1;
 
 		lbl_playerName.text = SessionManager.GetPlayerName (false);
-		opt_Lang.value = LangInternational.instance.GetLangDescription ((int)LangInternational.instance.GetLangCurrent ());
+		opt_Lang.value = LangInternational.instance.GetLangDescription (LangInternational.instance.GetLangCurrent ());
 		
 		flag.spriteName = SessionManager.GetFlagCode (false).ToLower ();
 		flag.spriteName = SessionManager.GetFlagCode (false).ToLower ();
