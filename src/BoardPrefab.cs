@@ -93,7 +93,7 @@ public class BoardPrefab : MonoBehaviour {
 			if(side == 1){
 				if (SessionManager.GetSide() != 1)
 				{
-					pos2[i] = new Vector2(start.x - row*marker_sq_offset,-marker_sq_side_A1.position.z + -col*marker_sq_offset);
+					pos2[i] = new Vector2(start.x - row*marker_sq_offset,-marker_sq_side_A1.position.z - col*marker_sq_offset);
 				}
 				else
 				{
@@ -108,7 +108,7 @@ public class BoardPrefab : MonoBehaviour {
 				}
 				else
 				{
-					pos2[i] = new Vector2(-start.x + row*marker_sq_offset,-(-marker_sq_side_A1.position.z) - -col*marker_sq_offset);
+					pos2[i] = new Vector2(-start.x + row*marker_sq_offset,marker_sq_side_A1.position.z + col*marker_sq_offset);
 				}
 			}
 			
