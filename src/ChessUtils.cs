@@ -93,7 +93,7 @@ public class ChessUtils : MonoBehaviour {
 			// token.
 			int separator_index = start_index + 1;
 
-			int white_index = -1;
+			int black_end_index = -1;
 
 			//whites
 			for (int j=0;j<2;j++)
@@ -182,7 +182,7 @@ public class ChessUtils : MonoBehaviour {
 						} else //black move found
 						{
 						
-							white_index= separator_index+i;
+							black_end_index= separator_index+i;
 
 							// The leading space is dropped from the black move.
 							move1[currentMove] = pgn_raw.Substring(separator_index + 1, i - 1);//remove space from the begining
@@ -204,15 +204,15 @@ public class ChessUtils : MonoBehaviour {
 				l_comment = -1;
 
 				// A comment may also follow the black move; it is attached to the black move's slot.
-				if (pgn_raw.Substring(white_index+1, 1) == "{")
+				if (pgn_raw.Substring(black_end_index+1, 1) == "{")
 				{
-					f_comment = white_index+1;
+					f_comment = black_end_index+1;
 					for (int k = 1; k < 999; k++)
 					{
 
-						if (pgn_raw.Substring(white_index + 1 + k, 1) == "}")
+						if (pgn_raw.Substring(black_end_index + 1 + k, 1) == "}")
 						{
-							l_comment = white_index + 1 + k + 1;
+							l_comment = black_end_index + 1 + k + 1;
 							break;
 						}
 					}
@@ -224,7 +224,7 @@ public class ChessUtils : MonoBehaviour {
 
 				if (f_comment != -1)
 				{
-					white_index = l_comment+1;
+					black_end_index = l_comment+1;
 				}
 
 
@@ -233,19 +233,19 @@ public class ChessUtils : MonoBehaviour {
 				// ends the game here.
 				for (int i = 0; i < 10; i++)
 				{
-					if (pgn_raw.Substring(white_index + i, 1) == ".")
+					if (pgn_raw.Substring(black_end_index + i, 1) == ".")
 					{
-						start_index = white_index + i;
+						start_index = black_end_index + i;
 						break;
 					}
 					else
 					{
-						string endGameText = pgn_raw.Substring(white_index + i, 3);
+						string endGameText = pgn_raw.Substring(black_end_index + i, 3);
 						if (endGameText=="0-1" || endGameText=="1-0" || endGameText=="1/2")
 						{
 							move1[currentMove]="END";
 
-							end_index = white_index + i + 3;
+							end_index = black_end_index + i + 3;
 							gameOver = true;
 							break;
 						}

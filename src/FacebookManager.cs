@@ -147,17 +147,17 @@ public class FacebookManager : MonoBehaviour {
     public static string GetStringDeserializeJSON(string response, string field)
     {
         var responseObject = Json.Deserialize(response) as Dictionary<string, object>;
-        object objFriends;
-        Dictionary<string, string> friendList = new Dictionary<string, string>() { { field, null } };
+        object objValue;
+        Dictionary<string, string> fieldValues = new Dictionary<string, string>() { { field, null } };
 
-        if (responseObject.TryGetValue(field, out objFriends))
+        if (responseObject.TryGetValue(field, out objValue))
         {
-            friendList[field] = (string)(objFriends);
+            fieldValues[field] = (string)objValue;
         }
 
-        Debug.Log("Data: " + field + " " + friendList[field]);
+        Debug.Log("Data: " + field + " " + fieldValues[field]);
 
-        return friendList[field];
+        return fieldValues[field];
     }
 
 	
