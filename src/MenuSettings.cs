@@ -117,7 +117,6 @@ public class MenuSettings : MonoBehaviour {
 		opt_Lang.value = LangInternational.instance.GetLangDescription (LangInternational.instance.GetLangCurrent ());
 		
 		flag.spriteName = SessionManager.GetFlagCode (false).ToLower ();
-		flag.spriteName = SessionManager.GetFlagCode (false).ToLower ();
 		
 		menu_opened = true;
 	}

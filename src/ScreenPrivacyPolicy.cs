@@ -11,7 +11,6 @@ public class ScreenPrivacyPolicy : MonoBehaviour {
     private void Start() {
         pp_screen.SetActive(true);
         notaccepted_screen.SetActive(false);
-        notaccepted_screen.SetActive(false);
 
         // Any non-empty stored value counts as consent; the content is never parsed, so the
         // recorded time only matters as a marker.
