@@ -105,7 +105,7 @@ public class AdManager : MonoBehaviour
 		bool adShown = false;
 		
 		// Shows only when more than ads_fs_interval minutes have passed since the last shown ad.
-		// AdInit sets the last time to -999, so the first check passes unless the interval is 16
+		// AdInit sets the last time to -999, so the first check passes unless the interval is 17
 		// minutes or more, measured against Time.time.
 		if (UnityEngine.Time.time - SessionManager.ads_interestialLastTime > SessionManager.ads_fs_interval*60)
 		{
